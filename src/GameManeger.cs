@@ -307,6 +307,7 @@ public class GameManeger : MonoBehaviour
         {
             StageClearManager.S12C = 1;
             PlayerPrefs.SetInt("S12C", 1);
+            GooglePlay.instance.Chapter1UnlockAchievement();
         }
 
         if(gameObject.scene.name.Equals("Stage_13"))
@@ -379,6 +380,7 @@ public class GameManeger : MonoBehaviour
         {
             StageClearManager.S24C = 1;
             PlayerPrefs.SetInt("S24C", 1);
+            GooglePlay.instance.Chapter2UnlockAchievement();
         }
 
         if(gameObject.scene.name.Equals("Stage_25"))
@@ -451,6 +453,7 @@ public class GameManeger : MonoBehaviour
         {
             StageClearManager.S36C = 1;
             PlayerPrefs.SetInt("S36C", 1);
+            GooglePlay.instance.Chapter3UnlockAchievement();
         }
 
         if(gameObject.scene.name.Equals("Stage_37"))
@@ -523,6 +526,7 @@ public class GameManeger : MonoBehaviour
         {
             StageClearManager.S48C = 1;
             PlayerPrefs.SetInt("S48C", 1);
+            GooglePlay.instance.Chapter4UnlockAchievement();
         }
 
         // Writes the stored keys to disk now rather than waiting for the app to quit.
