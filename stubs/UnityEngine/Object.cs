@@ -79,7 +79,7 @@ namespace UnityEngine
         {
             T c = new T();
             Attach(c);
-            if (c is MonoBehaviour mb)
+            if (c is MonoBehaviour)
                 Engine.AwakeAll(this);
             return c;
         }
