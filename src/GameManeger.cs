@@ -87,7 +87,14 @@ public class GameManeger : MonoBehaviour
     /// </summary>
     IEnumerator GetTheStarRoutine()
     {
-        // A pickup that arrives while a check is still waiting is dropped, not queued. The check
+        // Star 테그가 붙은 오브젝트가 남아 있지 않다면 더 이상 다시하기 버튼을 누를 수 없게
+        if(GameObject.FindGameObjectWithTag("Star") == null)
+        {
+            // Replay is locked at once, also by a pickup that arrives while a check is waiting, so
+            // the stars cannot be brought back before the clear.
+            replayBtn.interactable = false;
+        }
+        // A pickup that arrives while a check is still waiting starts no second check. The check
         // that is already waiting still sees the final state.
         if(alreadyStarGet)
         {
@@ -95,12 +102,6 @@ public class GameManeger : MonoBehaviour
         }
         // 별 획득에 관한 코루틴 함수가 중복되지 않게 하기 위해 부이값을 쓴다.
         alreadyStarGet = true;
-        // Star 테그가 붙은 오브젝트가 남아 있지 않다면 더 이상 다시하기 버튼을 누를 수 없게
-        if(GameObject.FindGameObjectWithTag("Star") == null)
-        {
-            // Replay is locked at once so the stars cannot be brought back during the delay below.
-            replayBtn.interactable = false;
-        }
         // FindGameObjectWithTag only sees active objects. The count is taken again after the wait
         // so it reflects the scene at that moment.
         yield return new WaitForSeconds(0.5f);

@@ -106,6 +106,9 @@ public class GooglePlay : MonoBehaviour
             }
         );
         }
-        Social.ShowAchievementsUI();
+        else
+        {
+            Social.ShowAchievementsUI();
+        }
     }
 }

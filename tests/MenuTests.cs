@@ -122,7 +122,7 @@ public class MenuTests : GameTest
         PlayGamesPlatform.Activate();
         Run("click AchievementBtn");
         Assert.True(Social.localUser.authenticated);
-        Assert.Contains("[achievements]", Output);
+        Assert.Equal(1, Count("[achievements]"));
     }
 
     [Fact]

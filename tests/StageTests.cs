@@ -133,7 +133,9 @@ public class StageTests : GameTest
     public void PickupWhileACheckWaitsStartsNoSecondCheck()
     {
         EnterStage(1);
-        Run("click StartBtn", "frames 1", "hit Ball Star1", "frames 10", "hit Ball Star2", "frames 90");
+        Run("click StartBtn", "frames 1", "hit Ball Star1", "frames 10", "hit Ball Star2", "frames 1");
+        Assert.False(Get<Button>("ReplayBtn").interactable);
+        Run("frames 90");
         Assert.Equal(1, Count("[sound] Snd_StageClear"));
     }
 
