@@ -65,7 +65,7 @@ public class GameManeger : MonoBehaviour
             // 스테이지 클리어 패널 활성화
             StartCoroutine(StageClearRoutine());
             // 스테이지 클리어 글씨, 패널 애니메이션
-            StartCoroutine(StageClearRoutine2());
+            StartCoroutine(StageClearTextRoutine());
             // Saving happens in the same frame the clear is detected, before either animation
             // coroutine finishes.
             ClearStage();
@@ -154,7 +154,7 @@ public class GameManeger : MonoBehaviour
         }
     }
 
-    IEnumerator StageClearRoutine2()
+    IEnumerator StageClearTextRoutine()
     {
         float t = 1f;
         // The step scales with the camera height so the drop looks the same on every screen. For

@@ -116,10 +116,10 @@ public class MainMenuManager : MonoBehaviour {
         float t = 1;
         while (t > 0)
         {
-            // True on each of the last 16 frames; the isAlreadyStart guard in MainMenuRoutine2
-            // makes only the first of those calls do anything.
+            // True on each of the last 16 frames; the isAlreadyStart guard in
+            // MenuButtonsFadeRoutine makes only the first of those calls do anything.
             if (t <= 0.4f)
-                StartCoroutine(MainMenuRoutine2());
+                StartCoroutine(MenuButtonsFadeRoutine());
             t -= 0.025f;
             titleTextColor.a += 0.025f;
             titleText.color = titleTextColor;
@@ -128,7 +128,7 @@ public class MainMenuManager : MonoBehaviour {
             yield return null;
         }
     }
-    IEnumerator MainMenuRoutine2()
+    IEnumerator MenuButtonsFadeRoutine()
     {
         // Guard against repeated starts from MainMenuRoutine, so the menu fade runs once per scene
         // load.
